@@ -32,21 +32,24 @@ namespace WinRQA
         private void optOpen_Click(object sender, EventArgs e)
         {
             if (ofDlg.ShowDialog() == DialogResult.OK)
+                OpenFile(ofDlg.FileName);
+        }
+
+        internal void OpenFile(string fileName)
+        {
+            try
             {
-                try
-                {
-                    WinRQA.Data.DataFileManager dfMgr = new WinRQA.Data.DataFileManager(ofDlg.FileName);
-                    frmRecurrencePlot newRecurrencePlot = new frmRecurrencePlot();
-                    newRecurrencePlot.MdiParent = this;
-                    // The child is shown before it receives its DataManager.
-                    newRecurrencePlot.Show();
-                    // The DataManager is assigned last, after the window is created and shown.
-                    newRecurrencePlot.DataManager = dfMgr;
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show(ex.Message);
-                }
+                WinRQA.Data.DataFileManager dfMgr = new WinRQA.Data.DataFileManager(fileName);
+                frmRecurrencePlot newRecurrencePlot = new frmRecurrencePlot();
+                newRecurrencePlot.MdiParent = this;
+                // The child is shown before it receives its DataManager.
+                newRecurrencePlot.Show();
+                // The DataManager is assigned last, after the window is created and shown.
+                newRecurrencePlot.DataManager = dfMgr;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
             }
         }
 
