@@ -141,13 +141,11 @@ namespace WinRQA.Data
 
             String line;
             String[] vec;
-            while ((line = _reader.ReadLine()) != null)
+            // Only whole rows are stored. The fit is checked before a line is read, so the next
+            // call starts at the first row that did not fit.
+            while ((index + Dimension <= buffer.Length) && ((line = _reader.ReadLine()) != null))
             {
                 vec = line.Split(';');
-                // Only whole rows are stored. The row read when the buffer is full is consumed and
-                // lost, so the next call starts one row later.
-                if (index + Dimension > buffer.Length)
-                    break;
                 // The buffer is row-major: columns of one row are adjacent. A line with fewer
                 // fields than Dimension throws IndexOutOfRangeException, because this path does
                 // not check the count.

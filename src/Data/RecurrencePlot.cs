@@ -819,9 +819,10 @@ namespace WinRQA.Data
             #region Score Calculations
 
             // Histograms of line lengths, where index 0 counts lines of length _line, index 1
-            // lines of _line+1, and so on. A length below the minimum is never stored.
-            int[] diag12 = new int[Math.Min(Range, ORange) - _line],
-                    diag21 = new int[Range - _vline];
+            // lines of _line+1, and so on. A length below the minimum is never stored. A cross
+            // plot's diagonal can hold Math.Min(Range, ORange) points and its vertical ORange.
+            int[] diag12 = new int[Math.Min(Range, ORange) - _line + 1],
+                    diag21 = new int[Math.Max(Range, ORange) - _vline + 1];
 
             float[] diag_bef = new float[Range - 1];
 
@@ -1078,19 +1079,21 @@ namespace WinRQA.Data
 
                 if (TypeofPlot != PlotType.Cross)
                 {
-                    // tSum is the mean density over the last _trendK diagonals.
+                    // tSum is the mean density over the last _trendK diagonals, the ones next to
+                    // the main diagonal.
                     for (int i = diag_bef.Length - _trendK; i < diag_bef.Length; i++)
                         tSum += diag_bef[i];
 
                     tSum /= _trendK;
 
-                    // Centred positions i+1-mid, for example -4..5 when _trendK is 10. The result
-                    // is a least-squares slope times 1000.
+                    // The same diagonals are regressed on their distance i+1 from the main one,
+                    // centred as i+1-mid, for example -4..5 when _trendK is 10. The result is a
+                    // least-squares slope times 1000.
                     float dif2 = 0, mid = _trendK / 2.0f;
 
                     for (int i = 0; i < _trendK; i++)
                     {
-                        trend += (i + 1.0f - mid) * (float)(diag_bef[i] - tSum);
+                        trend += (i + 1.0f - mid) * (float)(diag_bef[diag_bef.Length - 1 - i] - tSum);
                         dif2 += (i + 1.0f - mid) * (i + 1.0f - mid);
                     }
 
