@@ -98,6 +98,7 @@ namespace WinRQA.Tools
             this.bCancel.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.bCancel.Name = "bCancel";
             this.bCancel.Size = new System.Drawing.Size(23, 22);
+            this.bCancel.Click += new System.EventHandler(this.bCancel_Click);
             // 
             // toolStripSeparator1
             // 

@@ -222,6 +222,12 @@ namespace WinRQA.Tools
             _correlation = null;
         }
 
+        private void bCancel_Click(object sender, EventArgs e)
+        {
+            if (bgProcess.IsBusy)
+                bgProcess.CancelAsync();
+        }
+
         private void bRefresh_Click(object sender, EventArgs e)
         {
             if (_parent != null)
@@ -377,9 +383,15 @@ namespace WinRQA.Tools
             _dataBuffer = null;
 
             if (e.Error != null)
+            {
+                _correlation = null;
                 MessageBox.Show(e.Error.Message);
+            }
             else if (e.Cancelled)
+            {
+                _correlation = null;
                 MessageBox.Show(Properties.UIResources.MSG_CANCELED);
+            }
             else
                 DrawCorrelation(pAC.Width - cGraphMargins.Width, pAC.Height - cGraphMargins.Height);
         }

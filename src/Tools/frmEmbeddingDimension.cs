@@ -214,6 +214,12 @@ namespace WinRQA.Tools {
 			this._dimData = null;
 		}
 
+		private void bCancel_Click(object sender, EventArgs e) {
+			if (this.bgProcess.IsBusy) {
+				this.bgProcess.CancelAsync();
+			}
+		}
+
 		private void bRefresh_Click(object sender, EventArgs e) {
 			if (this._parent != null) {
 				if (this._parent.Delay <= 0 || this._parent.Radius < 0f) {
@@ -320,6 +326,10 @@ namespace WinRQA.Tools {
 			// dim+1 coordinates.
 			float[] dists = new float[(this._extSeries.GetLength(0) - 1) * this._extSeries.GetLength(0) / 2];
 			for (int dim = 0; dim < this._dimData.Length; dim++) {
+				if (this.bgProcess.CancellationPending) {
+					e.Cancel = true;
+					return;
+				}
 				int actVal = 0;
 				int records = 0;
 				for (int jdist = 0; jdist < this._extSeries.GetLength(0) - 1; jdist++) {
@@ -335,10 +345,10 @@ namespace WinRQA.Tools {
 					}
 				}
 				// The ratio is the share of pairs within the radius, so the value is
-				// -log(share)/log(radius). With 250 of 1000 pairs inside and radius 0.5 that is
-				// -ln(0.25)/ln(0.5) = -2. No pairs inside gives log(0), which is infinite, and a
+				// log(share)/log(radius). With 250 of 1000 pairs inside and radius 0.5 that is
+				// ln(0.25)/ln(0.5) = 2. No pairs inside gives log(0), which is infinite, and a
 				// radius of 1 divides by log(1) = 0; DrawEDGraph checks for infinity.
-				this._dimData[dim] = -(float)(Math.Log((double)records / dists.Length) / Math.Log(this._currRadius));
+				this._dimData[dim] = (float)(Math.Log((double)records / dists.Length) / Math.Log(this._currRadius));
 
 				this.bgProcess.ReportProgress((int)(dim * 100.0 / this._dimData.Length));
 			}
@@ -356,9 +366,11 @@ namespace WinRQA.Tools {
 			// Frees the large matrix, because it is rebuilt on every recalculation.
 			this._extSeries = null;
 			if (e.Error != null) {
+				this._dimData = null;
 				MessageBox.Show(e.Error.Message);
 			} else {
 				if (e.Cancelled) {
+					this._dimData = null;
 					MessageBox.Show(UIResources.MSG_CANCELED);
 				} else {
 					this.DrawEDGraph(this.pED.Width - this.cGraphMargins.Width, this.pED.Height - this.cGraphMargins.Height);
@@ -508,6 +520,7 @@ namespace WinRQA.Tools {
 			this.bCancel.ImageTransparentColor = Color.Magenta;
 			this.bCancel.Name = "bCancel";
 			this.bCancel.Size = new Size(23, 22);
+			this.bCancel.Click += new EventHandler(this.bCancel_Click);
 			// 
 			// toolStripSeparator1
 			// 

@@ -145,7 +145,7 @@ namespace WinRQA.Tools
             this.txtMaxDist.Name = "txtMaxDist";
             this.txtMaxDist.Size = new System.Drawing.Size(40, 25);
             this.txtMaxDist.Text = "100";
-            this.txtMaxDist.Click += new System.EventHandler(this.txtMaxDist_TextChanged);
+            this.txtMaxDist.TextChanged += new System.EventHandler(this.txtMaxDist_TextChanged);
             // 
             // lResolution
             // 
@@ -158,7 +158,7 @@ namespace WinRQA.Tools
             this.txtResolution.Name = "txtResolution";
             this.txtResolution.Size = new System.Drawing.Size(40, 25);
             this.txtResolution.Text = "100";
-            this.txtResolution.Click += new System.EventHandler(this.txtMaxDist_TextChanged);
+            this.txtResolution.TextChanged += new System.EventHandler(this.txtMaxDist_TextChanged);
             // 
             // bgProcess
             // 
