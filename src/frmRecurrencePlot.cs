@@ -103,8 +103,7 @@ namespace WinRQA
             set
             {
                 _plot.Start = value;
-                txtStart.Text = _plot.Start.ToString();
-                RefreshWindows(-1);
+                ParameterSet(txtStart, _plot.Start);
             }
         }
 
@@ -114,8 +113,7 @@ namespace WinRQA
             set
             {
                 _plot.End = value;
-                txtEnd.Text = _plot.End.ToString();
-                RefreshWindows(-1);
+                ParameterSet(txtEnd, _plot.End);
             }
         }
 
@@ -125,8 +123,7 @@ namespace WinRQA
             set
             {
                 _plot.Delay = value;
-                txtDelay.Text = _plot.Delay.ToString();
-                RefreshWindows(-1);
+                ParameterSet(txtDelay, _plot.Delay);
             }
         }
 
@@ -136,8 +133,7 @@ namespace WinRQA
             set
             {
                 _plot.Embed = value;
-                txtEmbed.Text = _plot.Embed.ToString();
-                RefreshWindows(-1);
+                ParameterSet(txtEmbed, _plot.Embed);
             }
         }
 
@@ -170,6 +166,15 @@ namespace WinRQA
                 _mutualInformation = null;
             else if (tool == _embeddingDimension)
                 _embeddingDimension = null;
+        }
+
+        /// <summary>
+        /// Shows a parameter that a window has set, as the plot took it, and tells the windows.
+        /// </summary>
+        private void ParameterSet(TextBox box, int value)
+        {
+            box.Text = value.ToString();
+            RefreshWindows(-1);
         }
 
         /// <summary>
