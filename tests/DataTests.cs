@@ -71,6 +71,17 @@ namespace WinRQA.Tests
         }
 
         [Test]
+        public void RatioIsDeterminismOverRecurrenceRateOnALargeWindow()
+        {
+            RecurrencePlot plot = new RecurrencePlot(new DataFileManager(Ui.DataFile("sine.txt", 1200, i => Math.Sin(i * 0.2))));
+
+            plot.SetAllValues(0.3f, 1, 3, 2, 2, 10, 0, 1100, Norm.Euclidean, Rescaling.None, PlotType.Normal);
+            plot.Process();
+
+            Assert.AreEqual(plot.DET / plot.RR, plot.RATIO, plot.RATIO * 1e-4);
+        }
+
+        [Test]
         public void ACrossPlotCountsLinesOfFullLength()
         {
             RecurrencePlot plot = new RecurrencePlot(new DataFileManager(Ui.DataFile("sine.txt", 300, i => Math.Sin(i * 0.2))));

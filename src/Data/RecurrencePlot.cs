@@ -1105,7 +1105,7 @@ namespace WinRQA.Data
                 // or infinity.
                 RR = (float)numberOfMatches / maxPossibleNumberMatches;
                 DET = (float)sum2 / numberOfMatches;
-                RATIO = (float)(sum2 * maxPossibleNumberMatches) / (numberOfMatches * numberOfMatches);
+                RATIO = ((float)sum2 * maxPossibleNumberMatches) / ((float)numberOfMatches * numberOfMatches);
                 L = vSum;
                 LMAX = lMax;
                 // NaN when no line reaches the minimum length.
