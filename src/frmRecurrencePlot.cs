@@ -284,7 +284,9 @@ namespace WinRQA
             {
                 _color = cdColor.Color;
                 bColor.BackColor = _color;
-                if (_plot.Processed)
+                // The picked colour draws only the recurrent points of a plot with a radius; a
+                // distance plot keeps its levels, which the colour scheme may no longer read.
+                if (_plot.Processed && _plot.Radius >= 0)
                     DrawPlot();
             }
         }

@@ -74,6 +74,16 @@ namespace WinRQA.Tests
         }
 
         [Test]
+        public void AnEndPastTheLastRowShowsItsMessage()
+        {
+            string file = Ui.DataFile("two.txt", Enumerable.Range(0, 300).Select(i => i + ";" + (i % 7)));
+            frmRecurrencePlot plot = Ui.Open(file);
+
+            Assert.AreEqual(UIResources.ERR_END1, Ui.Refresh(plot, "txtEnd", "300"));
+            Assert.AreEqual(299, plot.End);
+        }
+
+        [Test]
         public void ANegativeRadiusDrawsDistancesInGreyOrInTheColourScheme()
         {
             frmRecurrencePlot plot = Ui.Open(Sine());
@@ -98,6 +108,14 @@ namespace WinRQA.Tests
 
             Assert.IsTrue(Pixels(Image(plot)).Any(c => c.ToArgb() == Color.Red.ToArgb()));
             Assert.IsFalse(Pixels(Image(plot)).Any(c => c.ToArgb() == Color.Black.ToArgb()));
+
+            // A distance plot drawn in the colour scheme keeps its image after the scheme is released.
+            Ui.Click(plot, "bColorScheme");
+            Ui.Refresh(plot, "txtRadius", "-1");
+            Image scheme = Image(plot);
+            Ui.Click(plot, "bColorScheme");
+            Ui.Answer(() => Ui.Click(plot, "bColor"));
+            Assert.AreSame(scheme, Image(plot));
         }
 
         [Test]

@@ -244,8 +244,8 @@ namespace WinRQA.Data
             set
             {
                 // The last vector's final coordinate, at end + delay*(embed-1), must stay within
-                // the file.
-                _end = Math.Max(_start + 10, Math.Min(value, _data.Samples - _delay * (_embed - 1)));
+                // the file, whose last sample is Samples - 1.
+                _end = Math.Max(_start + 10, Math.Min(value, _data.Samples - 1 - _delay * (_embed - 1)));
             }
         }
 
@@ -274,7 +274,7 @@ namespace WinRQA.Data
             set
             {
                 if (_type == PlotType.Normal)
-                    _end = Math.Max(_start + 10, Math.Min(value, _data.Samples - _delay * (_embed-1)));
+                    _end = Math.Max(_start + 10, Math.Min(value, _data.Samples - 1 - _delay * (_embed-1)));
                 else
                     _oend = value;
             }
@@ -515,7 +515,7 @@ namespace WinRQA.Data
             if (end - start < 10)
                 throw new Exception(UIResources.ERR_START3);
 
-            if (end > _data.Samples - delay * (embed - 1))
+            if (end > _data.Samples - 1 - delay * (embed - 1))
                 throw new Exception(UIResources.ERR_END1);
 
             _radius = radius;
