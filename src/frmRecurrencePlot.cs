@@ -235,15 +235,18 @@ namespace WinRQA
                 RecurrencePlot.PlotType type = chkCross.Checked ? RecurrencePlot.PlotType.Cross :
                     chkJoint.Checked ? RecurrencePlot.PlotType.Joint : RecurrencePlot.PlotType.Normal;
 
+                // Cross and joint plots compare with the last refreshed series of the chosen window,
+                // which the plot needs before it takes their type.
+                frmRecurrencePlot other = (frmRecurrencePlot)cbOther.SelectedItem;
+                if (type != RecurrencePlot.PlotType.Normal)
+                    _plot.OtherVectors = other._plot.Vectors;
+
                 _plot.SetAllValues(radius, delay, embed, line, vline, trendK, start, end,
                     ((NamedItem<RecurrencePlot.Norm>)cbNorm.SelectedItem).Item,
                     ((NamedItem<RecurrencePlot.Rescaling>)cbRescaling.SelectedItem).Item, type);
 
-                // Cross and joint plots compare with the last refreshed series of the chosen window.
-                if (type != RecurrencePlot.PlotType.Normal)
+                if (_plot.TypeofPlot != RecurrencePlot.PlotType.Normal)
                 {
-                    frmRecurrencePlot other = (frmRecurrencePlot)cbOther.SelectedItem;
-                    _plot.OtherVectors = other._plot.Vectors;
                     _plot.OStart = other.Start;
                     _plot.OEnd = other.End;
                     _plot.JointRadius = other.Radius;

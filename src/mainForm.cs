@@ -73,10 +73,12 @@ namespace WinRQA
             try
             {
                 // Starts UIResources.URL_HELP through the shell; a launch failure is reported in a
-                // message box.
-                System.Diagnostics.Process prc = new System.Diagnostics.Process();
-                prc.StartInfo.FileName = UIResources.URL_HELP;
-                prc.Start();
+                // message box. The process object is released once the page is started.
+                using (System.Diagnostics.Process prc = new System.Diagnostics.Process())
+                {
+                    prc.StartInfo.FileName = UIResources.URL_HELP;
+                    prc.Start();
+                }
             }
             catch (Exception ex)
             {

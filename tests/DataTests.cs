@@ -30,6 +30,10 @@ namespace WinRQA.Tests
             Assert.AreEqual(20f, data.Mean[1], 1e-5);
             Assert.AreEqual(2, read);
             Assert.AreEqual(new[] { 1f, 10f, 2.5f, 20f, 0f }, rows);
+
+            // A large mean over many rows keeps its small spread.
+            DataFileManager large = new DataFileManager(Ui.DataFile("large.txt", 1000, i => 10000 + i % 2));
+            Assert.AreEqual(0.5f, large.StDev[0], 1e-3);
         }
 
         [Test]
@@ -79,6 +83,41 @@ namespace WinRQA.Tests
             plot.Process();
 
             Assert.AreEqual(plot.DET / plot.RR, plot.RATIO, plot.RATIO * 1e-4);
+        }
+
+        [Test]
+        public void DelayAndEmbedTakeAnyValueThatTheOtherDoesNotBound()
+        {
+            RecurrencePlot one = new RecurrencePlot(new DataFileManager(Ui.DataFile("sine.txt", 300, i => Math.Sin(i * 0.2))));
+            one.SetAllValues(0.3f, 1, 1, 2, 2, 10, 0, 200, Norm.Euclidean, Rescaling.None, PlotType.Normal);
+            one.Delay = 150;
+            Assert.AreEqual(150, one.Delay);
+
+            RecurrencePlot two = new RecurrencePlot(new DataFileManager(Ui.DataFile("two.txt", Enumerable.Range(0, 300).Select(i => i + ";" + i % 7))));
+            two.Embed = 2;
+            Assert.AreEqual(2, two.Embed);
+        }
+
+        [Test]
+        public void AJointPlotRescalesTheOtherSeriesByItsOwnDistances()
+        {
+            RecurrencePlot plot = new RecurrencePlot(new DataFileManager(Ui.DataFile("sine.txt", 300, i => Math.Sin(i * 0.2)))),
+                other = new RecurrencePlot(new DataFileManager(Ui.DataFile("large.txt", 300, i => 10 * Math.Sin(i * 0.2))));
+            foreach (RecurrencePlot p in new[] { other, plot })
+            {
+                p.SetAllValues(0.2f, 2, 3, 2, 2, 10, 0, 200, Norm.Euclidean, Rescaling.Max, PlotType.Normal);
+                p.Process();
+            }
+            float alone = plot.RR;
+
+            plot.OtherVectors = other.Vectors;
+            plot.JointRadius = 0.2f;
+            plot.SetAllValues(0.2f, 2, 3, 2, 2, 10, 0, 200, Norm.Euclidean, Rescaling.Max, PlotType.Joint);
+            plot.OStart = 0;
+            plot.OEnd = 200;
+            plot.Process();
+
+            Assert.AreEqual(alone, plot.RR, 1e-3);
         }
 
         [Test]

@@ -124,8 +124,15 @@ namespace WinRQA.Tests
             string sine = Sine(), other = Ui.DataFile("other.txt", 400, i => Math.Sin(i * 0.2) + 0.1 * Math.Sin(i * 1.7));
             mainForm main = Ui.Start(sine, other);
             frmRecurrencePlot plot = Ui.Plot(main, sine), otherPlot = Ui.Plot(main, other);
-            Ui.Refresh(otherPlot, "txtEnd", "150", "txtRadius", "0.5");
 
+            // Before the other window has a series, the plot can still return to a normal one.
+            Ui.Get<CheckBox>(plot, "chkCross").Checked = true;
+            Ui.Refresh(plot, "txtEnd", "200", "txtRadius", "0.5");
+            Ui.Get<CheckBox>(plot, "chkCross").Checked = false;
+            Assert.IsNull(Ui.Refresh(plot));
+            Assert.AreEqual(Image(plot).Width, Image(plot).Height);
+
+            Ui.Refresh(otherPlot, "txtEnd", "150", "txtRadius", "0.5");
             Ui.Get<CheckBox>(plot, "chkCross").Checked = true;
             Assert.AreSame(otherPlot, Ui.Get<ComboBox>(plot, "cbOther").SelectedItem);
             Assert.IsNull(Ui.Refresh(plot, "txtEnd", "200", "txtRadius", "0.5"));

@@ -1,7 +1,9 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using NUnit.Framework;
+using WinRQA.Graphs;
 using WinRQA.Properties;
 using WinRQA.Tools;
 
@@ -61,6 +63,36 @@ namespace WinRQA.Tests
         }
 
         [Test]
+        public void AutocorrelationUpToEndCountsFromTheFirstSample()
+        {
+            frmAutoCorrelation tool = OpenTool<frmAutoCorrelation>("bAC");
+            Ui.Click(tool, "bToEnd");
+            Compute(tool);
+            float[] fromZero = Ui.Get<float[]>(tool, "_correlation");
+
+            // Start moves, but the window still begins at the first sample.
+            Ui.Refresh(tool.RecPlot, "txtStart", "50");
+            Ui.Click(tool, "bToEnd");
+            Ui.Click(tool, "bToEnd");
+            Compute(tool);
+
+            Assert.AreEqual(fromZero, Ui.Get<float[]>(tool, "_correlation"));
+        }
+
+        [Test]
+        public void TheScaleOfARangeBelowZeroIsLabelled()
+        {
+            Bitmap bitmap = new Bitmap(50, 200);
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.Clear(Color.White);
+                GraphHelper.DrawVScaleP(graphics, new RectangleF(0, 0, 50, 200), -0.5f, 0f, 100);
+            }
+
+            Assert.IsTrue(Enumerable.Range(0, 200).Any(y => bitmap.GetPixel(45, y).ToArgb() != Color.White.ToArgb()));
+        }
+
+        [Test]
         public void MutualInformationClickSetsTheDelay()
         {
             frmMutualInformation tool = OpenTool<frmMutualInformation>("bMI");
@@ -73,6 +105,17 @@ namespace WinRQA.Tests
             ClickGraph(tool, 8, 150, graph.Width);
 
             Assert.AreEqual(8, tool.RecPlot.Delay);
+        }
+
+        [Test]
+        public void MutualInformationUpToEndReadsNoSamplePastTheFile()
+        {
+            frmMutualInformation tool = OpenTool<frmMutualInformation>("bMI", 400, 397);
+            Ui.Click(tool, "bToEnd");
+
+            Compute(tool);
+
+            Assert.AreEqual(400, Ui.Get<float[]>(tool, "_histogram").Sum());
         }
 
         [Test]

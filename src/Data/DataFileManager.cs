@@ -77,22 +77,21 @@ namespace WinRQA.Data
                         float f = Convert.ToSingle(vec[i].Replace(",", decimalpoint).Replace(".", decimalpoint));
                         MaxValue[i] = Math.Max(f, MaxValue[i]);
                         MinValue[i] = Math.Min(f, MinValue[i]);
-                        Mean[i] += f;
-                        Var[i] += f * f;
+                        // Running mean and sum of squared deviations (Welford), which stay exact
+                        // enough for a large mean and never go negative.
+                        float delta = f - Mean[i];
+                        Mean[i] += delta / (Samples + 1);
+                        Var[i] += delta * (f - Mean[i]);
                     }
                     ++Samples;
                 }
                 for (int i = 0; i < Dimension; ++i)
                 {
-                    // Mean and Var end as per-column averages of f and f*f over all rows. With no
-                    // rows, Samples is 0 and Dimension is 0, so this loop never runs and the
-                    // arrays stay null.
-                    Mean[i] /= Samples;
+                    // Mean is already the column's mean. With no rows, Samples is 0 and Dimension
+                    // is 0, so this loop never runs and the arrays stay null.
+                    // Population variance, so the divisor is Samples, not Samples − 1. For the
+                    // values 1, 2, 3 this gives 2/3 ≈ 0.667.
                     Var[i] /= Samples;
-                    // Population variance as E[f²] − mean², so the divisor is Samples, not Samples
-                    // − 1. For the values 1, 2, 3 this gives 14/3 − 4 ≈ 0.667. Float rounding can
-                    // make the result slightly negative, and Math.Sqrt then returns NaN.
-                    Var[i] -= Mean[i] * Mean[i];
                     StDev[i] = (float)Math.Sqrt(Var[i]);
                 }
             }
@@ -153,8 +152,8 @@ namespace WinRQA.Data
                     buffer[index++] = Convert.ToSingle(vec[i].Replace(",", decimalpoint).Replace(".", decimalpoint));
             }
             // Number of complete rows written. Dimension is 0 only when the file was empty, and
-            // then this divides by zero.
-            return index / Dimension;
+            // then no row was read.
+            return Dimension > 0 ? index / Dimension : 0;
         }
         //! Cierra el fichero abierto.
         public void Close()

@@ -168,9 +168,9 @@ namespace WinRQA.Data
             }
             set
             {
-                // Keeps the last delayed sample inside the file. Dividing by _embed - 1 throws
-                // when _embed is 1.
-                _delay = Math.Max(1, Math.Min(value, (_data.Samples - End) / (_embed - 1)));
+                // Keeps the last delayed sample inside the file. An embedding of 1 uses no delay,
+                // so it sets no bound.
+                _delay = Math.Max(1, _embed > 1 ? Math.Min(value, (_data.Samples - End) / (_embed - 1)) : value);
             }
         }
 
@@ -182,7 +182,8 @@ namespace WinRQA.Data
             }
             set
             {
-                _embed = Math.Max(1, Math.Min(value, 1 + (_data.Samples - End) / _delay));
+                // A file of several columns has no delay, which sets no bound.
+                _embed = Math.Max(1, _delay > 0 ? Math.Min(value, 1 + (_data.Samples - End) / _delay) : value);
             }
         }
 
@@ -336,9 +337,9 @@ namespace WinRQA.Data
             }
             set
             {
-                // Once the type has been changed away from Normal, it can only change again while
-                // other vectors are present.
-                if (_type == PlotType.Normal || _ovectors != null)
+                // A cross or joint plot needs the other vectors, so the type leaves Normal only
+                // while they are present; it can always return to Normal.
+                if (value == PlotType.Normal || _ovectors != null)
                     _type = value;
             }
         }
@@ -453,14 +454,14 @@ namespace WinRQA.Data
             }
         }
 
-        private float Rescale(float v)
+        private float Rescale(float v, bool joint = false)
         {
             switch (_rescaling)
             {
                 // Max rescaling maps distances into 0..1. Mean rescaling maps the mean distance to
-                // 1.
-                case Rescaling.Max: return v / _maxDistance;
-                case Rescaling.Mean: return v / _meanDistance;
+                // 1. A joint plot's other series is rescaled by its own distances.
+                case Rescaling.Max: return v / (joint ? _maxJDistance : _maxDistance);
+                case Rescaling.Mean: return v / (joint ? _meanJDistance : _meanDistance);
             }
 
             return v;
@@ -796,7 +797,7 @@ namespace WinRQA.Data
                         // 0 and the second is 255, the point becomes 255; a 255 stays 255.
                         if (_radius >= 0 && TypeofPlot == PlotType.Joint)
                         {
-                            int tmp = ((Rescale(jmatrix[j, i]) <= _jRadius) ? 0 : 255);
+                            int tmp = ((Rescale(jmatrix[j, i], true) <= _jRadius) ? 0 : 255);
 
                             if (image != tmp)
                                 image = 255;
@@ -1142,8 +1143,8 @@ namespace WinRQA.Data
             Bitmap bmp = new Bitmap(mn * ORange, mn * Range);
             Graphics g = Graphics.FromImage(bmp);
 
-            // Non-recurrent cells (255) are skipped when drawing, so this white fill is their
-            // colour.
+            // Non-recurrent cells (255) of a plot with a radius are skipped when drawing, so this
+            // white fill is their colour. A distance plot draws every level, 255 included.
             g.FillRectangle(Brushes.White, new Rectangle(0, 0, bmp.Width, bmp.Height));
 
             int height = bmp.Height;
@@ -1156,7 +1157,7 @@ namespace WinRQA.Data
                     {
                         int im = _rMatrix[j, i];
 
-                        if (im != 255)
+                        if (_radius < 0 || im != 255)
                         {
                             Color pc = (_radius < 0) ? GetPointColor(im) : (im == 0) ? color : Color.White;
 
@@ -1187,7 +1188,7 @@ namespace WinRQA.Data
                     {
                         int im = _rMatrix[j, i];
 
-                        if (im != 255)
+                        if (_radius < 0 || im != 255)
                         {
                             Color pc = (_radius < 0) ? GetPointColor(im) : (im == 0) ? color : Color.White;
 
@@ -1215,6 +1216,7 @@ namespace WinRQA.Data
                 }
             }
 
+            g.Dispose();
             return bmp;
         }
 

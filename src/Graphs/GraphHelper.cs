@@ -69,8 +69,8 @@ namespace WinRQA.Graphs
             {
                 // mult turns the fractional max into an integer so its divisors can serve as tick
                 // counts. For max = 0.6 and mult = 100 the count is 60, giving the divisors 1, 2,
-                // 3, 4, 5, 6, 10, 12, 15, 20, 30, 60.
-                List<Int32> divisors = OrderedDivisors((int)(max * mult));
+                // 3, 4, 5, 6, 10, 12, 15, 20, 30, 60. Round keeps 59.99999 from becoming 59.
+                List<Int32> divisors = OrderedDivisors((int)Math.Round(max * mult));
                 int j = 1;
                 // Keeps advancing while each interval would stay above 30 px, then steps back one
                 // place. With 240 px and the divisors above it stops at 10 (24 px) and uses 6, so
@@ -96,7 +96,7 @@ namespace WinRQA.Graphs
 
             if (min < 0)
             {
-                List<Int32> divisors = OrderedDivisors((int)(-min * mult));
+                List<Int32> divisors = OrderedDivisors((int)Math.Round(-min * mult));
                 int j = 1;
                 while ((j < divisors.Count) && (yall / divisors[j]) > 30)
                     j++;
@@ -136,7 +136,7 @@ namespace WinRQA.Graphs
             SizeF ssz;
 
 
-            if (max > 0)
+            if (max > min)
             {
                 // Round keeps a float such as 0.59999 * 100 from truncating down to 59 and
                 // producing the wrong divisors.

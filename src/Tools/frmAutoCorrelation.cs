@@ -185,6 +185,10 @@ namespace WinRQA.Tools
                         (c + 1) * _scalex, height - axisx - (_correlation[c + 1] * _scaley));
                 }
 
+                gr.Dispose();
+                // The graph replaced is released.
+                if (pbGraph.Image != null)
+                    pbGraph.Image.Dispose();
                 pbGraph.Image = bmp;
                 pbGraph.Visible = true;
                 pAC.Invalidate();
@@ -242,9 +246,10 @@ namespace WinRQA.Tools
                     try
                     {
                         _start = _parent.Start;
-                        // With bToEnd checked this is an End - Start span, not an absolute index.
-                        // DoWork uses it as the cap on how many samples are counted.
-                        _end = bToEnd.Checked ? _parent.End - _start : _parent.DataManager.Samples;
+                        // With bToEnd checked this is the span from the buffer's first sample to
+                        // End, not an absolute index. DoWork uses it as the cap on how many samples
+                        // are counted.
+                        _end = bToEnd.Checked ? _parent.End - (bFromStart.Checked ? _start : 0) : _parent.DataManager.Samples;
 
                         int n = 0;
                         if (!Int32.TryParse(txtMaxDist.Text, out n))
@@ -255,8 +260,8 @@ namespace WinRQA.Tools
                             throw new Exception(Properties.UIResources.ERR_BADNUMBER);
                         }
 
-                        // The clamps run in order, so the Samples/Embed limit is checked before
-                        // the fixed 1000 cap and can leave n below 10.
+                        // The Samples/Embed limit can leave n below 10; the fixed 1000 cap applies
+                        // after it.
                         if (n < 10)
                         {
                             n = 10;
@@ -267,7 +272,7 @@ namespace WinRQA.Tools
                             n = (_parent.DataManager.Samples - _parent.End) / (_parent.Embed - 1);
                             txtMaxDist.Text = n.ToString();
                         }
-                        else if (n > 1000)
+                        if (n > 1000)
                         {
                             n = 1000;
                             txtMaxDist.Text = "1000";
@@ -279,7 +284,8 @@ namespace WinRQA.Tools
                             _parent.DataManager.Seek(_start);
 
                         //Si es desde el inicio a el buffer se tiene que restar la posición donde empezar, por lo que no se saldra del buffer en el accceso a los datos.
-                        _dataBuffer = new float[(bToEnd.Checked ? _parent.End + n : _parent.DataManager.Samples) - (bFromStart.Checked ? _start : 0)];
+                        // It reaches n samples past End, but no further than the file's last sample.
+                        _dataBuffer = new float[(bToEnd.Checked ? Math.Min(_parent.End + n, _parent.DataManager.Samples) : _parent.DataManager.Samples) - (bFromStart.Checked ? _start : 0)];
 
                         _parent.DataManager.ReadBuffer(_dataBuffer);
                     }

@@ -181,10 +181,14 @@ namespace WinRQA.Tools {
 						b.SetPixel((int)((i + 1) * this._scale), width - (int)(this._dimData[i] * this._scale), Color.Black);
 					} else {
 						g.FillEllipse(Brushes.Black, new RectangleF((i + 1) * this._scale - 2,
-							width - (this._dimData[i] * this._scale - 2), 5, 5));
+							width - this._dimData[i] * this._scale - 2, 5, 5));
 					}
 				}
-				//Displays the Embedding graph
+				g.Dispose();
+				//Displays the Embedding graph, releasing the one it replaces
+				if (this.pbGraph.Image != null) {
+					this.pbGraph.Image.Dispose();
+				}
 				this.pbGraph.Image = b;
 				this.pbGraph.Visible = true;
 				this.pED.Invalidate();
@@ -255,12 +259,11 @@ namespace WinRQA.Tools {
 							if (n > 1 + (this._parent.DataManager.Samples - this._parent.End) / this._parent.Delay) {
 								n = 1 + (this._parent.DataManager.Samples - this._parent.End) / this._parent.Delay;
 								this.txtMaxDim.Text = n.ToString();
-							} else {
-								if (n > 100) {
-									//Set MaxDim to 100, Calculation time increases and graphic must be too small
-									n = 100;
-									this.txtMaxDim.Text = "100";
-								}
+							}
+							if (n > 100) {
+								//Set MaxDim to 100, Calculation time increases and graphic must be too small
+								n = 100;
+								this.txtMaxDim.Text = "100";
 							}
 						}
 

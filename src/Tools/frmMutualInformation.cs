@@ -242,6 +242,13 @@ namespace WinRQA.Tools
                     objCanvas.DrawLine(Pens.Black, i * _scalex, height - fBaseLine - (_mInformation[i] * _scaley), (i + 1) * _scalex, height - fBaseLine - (_mInformation[i+1] * _scaley));
                 }
 
+                objCanvas.Dispose();
+                // The graph replaced is released.
+                if (pbGraph.Image != null)
+                {
+                    pbGraph.Image.Dispose();
+                }
+
                 pbGraph.Image   = bmpImage;
                 pbGraph.Visible = true;
 
@@ -316,7 +323,8 @@ namespace WinRQA.Tools
                         }
 
                         // Values below 10 are raised to 10, and the corrected value is written
-                        // back so the box shows what was used.
+                        // back so the box shows what was used. The fixed 1000 cap applies after
+                        // the Samples/Embed limit.
                         if (iValue < 10)
                         {
                             iValue = 10;
@@ -327,7 +335,7 @@ namespace WinRQA.Tools
                             iValue = (_parent.DataManager.Samples - _parent.End) / (_parent.Embed - 1);
                             txtMaxDist.Text = iValue.ToString();
                         }
-                        else if (iValue > 1000)
+                        if (iValue > 1000)
                         {
                             iValue = 1000;
                             txtMaxDist.Text = "1000";
@@ -362,16 +370,20 @@ namespace WinRQA.Tools
                         }
 
                         // With the end window the buffer reaches iValue samples past the window
-                        // end, so that every delay up to iValue still has pairs. Otherwise it runs
-                        // to the last sample. The start offset is subtracted only when reading
-                        // begins at the window start.
-                        _dataBuffer = new float[(bToEnd.Checked ? (_parent.End + iValue) : _parent.DataManager.Samples) - (bFromStart.Checked ? _start : 0)];
+                        // end, so that every delay up to iValue still has pairs, but no further than
+                        // the last sample. Otherwise it runs to the last sample. The start offset is
+                        // subtracted only when reading begins at the window start.
+                        _dataBuffer = new float[(bToEnd.Checked ? Math.Min(_parent.End + iValue, _parent.DataManager.Samples) : _parent.DataManager.Samples) - (bFromStart.Checked ? _start : 0)];
                         _parent.DataManager.ReadBuffer(_dataBuffer);
                         _minValue = _dataBuffer.Min();
                         // Dividing by length - 1 rather than length keeps the maximum sample
-                        // inside the histogram. If every sample is equal the width is zero, so the
-                        // bin index in the worker becomes a division by zero.
+                        // inside the histogram. If every sample is equal the width would be zero,
+                        // so any width is taken: every sample then falls in bin 0.
                         _resolution = (_dataBuffer.Max() - _minValue) / (_histogram.Length - 1);
+                        if (_resolution == 0)
+                        {
+                            _resolution = 1;
+                        }
                     }
                     catch (Exception ex)
                     {

@@ -91,13 +91,16 @@ namespace WinRQA.Tools
                     vPosition.Maximum = _parent.DataManager.Samples - (1 + (_parent.End - _parent.Start));
                     vPosition.Minimum = 0;
                     vPosition.Value = _parent.Start;
-
-                    vPosition.Enabled = true;
-                    vEnd.Enabled = true;
-                    vStart.Enabled = true;
                 }
                 catch
                 {
+                }
+                finally
+                {
+                    // Enabled again even when a value was refused, so the bars keep working.
+                    vPosition.Enabled = true;
+                    vEnd.Enabled = true;
+                    vStart.Enabled = true;
                 }
             }
         }
@@ -149,10 +152,13 @@ namespace WinRQA.Tools
                         read = _parent.DataManager.ReadBuffer(buffer);
                 }
                 gr.DrawImage(bmp, 0, 0);
+                gp.Dispose();
+                bmp.Dispose();
             }
             catch (Exception ex)
             {
-                String error = ex.Message;
+                // A series that can't be read or drawn shows why on the panel.
+                gr.DrawString(ex.Message, Font, Brushes.Red, 0, 0);
             }
             finally
             {
